@@ -176,7 +176,7 @@ namespace Auth
             {
                 Mutex mt = new Mutex(false, mutexName);
             }
-            System.Diagnostics.Process.Start(assemblyLocation.Substring(0, assemblyLocation.LastIndexOf('\\')) + "\\ixMark.exe", Enum_local.Token);
+            System.Diagnostics.Process.Start(Path.GetDirectoryName(assemblyLocation) + "\\ixMark.exe", Enum_local.Token);
             int cnt = 0;
 
             while (Mutex.TryOpenExisting(mutexName_Signal,out res)==false)
@@ -222,7 +222,7 @@ namespace Auth
                         break;
                     }
                     fileStream.Write(buffer, 0, End);
-                    sum += 8192;
+                    sum += End;
                     int per = (int)(((sum * 100) / size));
                     if (per > 100)
                     {
@@ -517,6 +517,10 @@ namespace Auth
         /// </summary>
         private void File_add_everyone(string path)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return;
+            }
             // 「ファイルの書き込み」権限で登録する
             FileSystemAccessRule Rule = new FileSystemAccessRule(
                 new NTAccount("everyone"),
@@ -533,6 +537,10 @@ namespace Auth
         /// </summary>
         private void Folder_add_everyone(string path)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return;
+            }
             // 「フルコントロール」権限で登録する
             FileSystemAccessRule Rule = new FileSystemAccessRule(
                 new NTAccount("everyone"),

@@ -146,10 +146,10 @@ namespace Auth
         /// <summary>
         /// Built once, when the class is first used, from the machine-wide application data folder,
         /// with no trailing backslash. On a default Windows install this gives
-        /// C:\ProgramData\evvoLor\evvoLor\config, so callers add the separator before a file
+        /// C:\ProgramData\ixMark\ixMark\config, so callers add the separator before a file
         /// name.
         /// </summary>
-        private static string _FilePath { get; } = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\evvoLor\evvoLor\config";
+        private static string _FilePath { get; } = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ixMark\ixMark\config";
         public static string FilePath
         {
             get { return _FilePath; }

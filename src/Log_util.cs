@@ -115,7 +115,7 @@ namespace Auth
             NetworkInterface[] ifcs = NetworkInterface.GetAllNetworkInterfaces();
             string assemblyLocation = Assembly.GetExecutingAssembly().Location;
             FileVersionInfo _FileVersionInfo =
-                FileVersionInfo.GetVersionInfo(assemblyLocation.Substring(0, assemblyLocation.LastIndexOf('\\')) + "\\ixMark.exe");
+                FileVersionInfo.GetVersionInfo(Path.GetDirectoryName(assemblyLocation) + "\\ixMark.exe");
             string macAddr = "";
             string IP4 = "";
             bool is_127 = false;
