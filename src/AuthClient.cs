@@ -27,6 +27,9 @@ namespace Auth
         private const string mutexName = "ixMark_Startcontrol";
         private const string mutexName_Dongle = "ixMark_Startcontrol_Dongle";
         private Mutex res;
+        // 起動制御Mutex（ixMark が確認するので、終了まで保持する）
+        private Mutex mt_Dongle;
+        private Mutex mt;
         private BackgroundWorker bgwoker;
         private string url = "https://auth.ixmark.example/auth/getLocation";
         private int Auth_Dongle = 4;
@@ -78,7 +81,7 @@ namespace Auth
 
             foreach (var x in data.Keys)
             {
-                param += string.Format("{0}={1}&", x, data[x]);
+                param += string.Format("{0}={1}&", x, WebUtility.UrlEncode((string)data[x]));
             }
             //通信ドメイン取得
             AuthDomain authDomain = new AuthDomain();
@@ -170,11 +173,11 @@ namespace Auth
             String assemblyLocation = Assembly.GetExecutingAssembly().Location;
             if ((Enum_local.AuthType & Auth_Dongle )== Auth_Dongle)
             {
-                Mutex mt_Dongle = new Mutex(false, mutexName_Dongle);
+                mt_Dongle = new Mutex(false, mutexName_Dongle);
             }
             else
             {
-                Mutex mt = new Mutex(false, mutexName);
+                mt = new Mutex(false, mutexName);
             }
             System.Diagnostics.Process.Start(Path.GetDirectoryName(assemblyLocation) + "\\ixMark.exe", Enum_local.Token);
             int cnt = 0;
@@ -210,29 +213,31 @@ namespace Auth
                 long size = response.ContentLength;
                 long sum = 0;
                 var responseStream = response.GetResponseStream();
-                var fileStream = new FileStream(savepath, FileMode.Create, FileAccess.Write);
-                var buffer = new byte[8192];
+                using (var fileStream = new FileStream(savepath, FileMode.Create, FileAccess.Write))
+                {
+                    var buffer = new byte[8192];
 
                 
-                while (true)
-                {
-                    var End = responseStream.Read(buffer, 0, buffer.Length);
-                    if (End == 0)
+                    while (true)
                     {
-                        break;
+                        var End = responseStream.Read(buffer, 0, buffer.Length);
+                        if (End == 0)
+                        {
+                            break;
+                        }
+                        fileStream.Write(buffer, 0, End);
+                        sum += End;
+                        int per = size > 0 ? (int)(((sum * 100) / size)) : 0;
+                        if (per > 100)
+                        {
+                            per = 100;
+                        }
+                        bgwoker.ReportProgress(per);
                     }
-                    fileStream.Write(buffer, 0, End);
-                    sum += End;
-                    int per = (int)(((sum * 100) / size));
-                    if (per > 100)
-                    {
-                        per = 100;
-                    }
-                    bgwoker.ReportProgress(per);
-                }
 
-                fileStream.Close();
-                responseStream.Close();
+                    fileStream.Close();
+                    responseStream.Close();
+                }
                 File_add_everyone(savepath);
             }
 
@@ -329,7 +334,7 @@ namespace Auth
             data["token"] = dataAuthInfo.token;
             foreach (var x in data.Keys)
             {
-                param += string.Format("{0}={1}&", x, data[x]);
+                param += string.Format("{0}={1}&", x, WebUtility.UrlEncode((string)data[x]));
             }
             //ダウンロード一覧取得
             AuthDownloadList AuthDownloadInfo = new AuthDownloadList();

@@ -37,7 +37,7 @@ namespace Auth
             data["action"] = Action;
             foreach (var x in data.Keys)
             {
-                param += string.Format("{0}={1}&", x, data[x]);
+                param += string.Format("{0}={1}&", x, WebUtility.UrlEncode((string)data[x]));
             }
             byte[] bytes = System.Text.Encoding.ASCII.GetBytes(param);
             var request = (HttpWebRequest)WebRequest.Create(log_url);
@@ -77,7 +77,7 @@ namespace Auth
                 data["log_message"] = ex.Message;
                 foreach (var x in data.Keys)
                 {
-                    param += string.Format("{0}={1}&", x, data[x]);
+                    param += string.Format("{0}={1}&", x, WebUtility.UrlEncode((string)data[x]));
                 }
                 byte[] bytes = System.Text.Encoding.ASCII.GetBytes(param);
                 var request = (HttpWebRequest)WebRequest.Create(log_url);

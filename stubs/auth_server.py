@@ -13,6 +13,7 @@ import json
 import os
 import secrets
 import ssl
+import urllib.parse
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 DOMAIN = "https://auth.ixmark.example"
@@ -25,8 +26,8 @@ served = {}  # URL path -> bytes
 
 
 def read_form(body):
-    """The client sends name=value& with no URL encoding: split it as it is."""
-    return dict(p.split("=", 1) for p in body.split("&") if "=" in p)
+    """The client sends URL-encoded name=value& pairs."""
+    return dict(urllib.parse.parse_qsl(body, keep_blank_values=True))
 
 
 def download_list(user):

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Net;
 using System.Runtime.Serialization.Json;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -35,7 +36,7 @@ namespace Auth.Tests
         /// </summary>
         private AuthClient.AuthShare Login(string user_id, string password)
         {
-            string param = "user_id=" + user_id + "&password=" + password + "&";
+            string param = "user_id=" + WebUtility.UrlEncode(user_id) + "&password=" + WebUtility.UrlEncode(password) + "&";
             string json = client.get_Response(Domain + "/auth/login", Encoding.ASCII.GetBytes(param), cert);
             var serializer = new DataContractJsonSerializer(typeof(AuthClient.AuthShare));
             return (AuthClient.AuthShare)serializer.ReadObject(new MemoryStream(Encoding.UTF8.GetBytes(json)));
@@ -58,7 +59,7 @@ namespace Auth.Tests
             }
             Enum_local.Token = null;
 
-            Assert.False(client.auth("dongle01", "pass03", "", true));
+            Assert.False(client.auth("dongle01", "pass&03+", "", true));
 
             Assert.Equal(32, Enum_local.Token.Length);
             Assert.Equal("dongle01", Enum_local.UID);
@@ -99,11 +100,11 @@ namespace Auth.Tests
             var log_util = new Log_util();
 
             log_util.Action_log("login");
-            log_util.Exception_log(new Exception("test_error"));
+            log_util.Exception_log(new Exception("ファイル a&b=c がありません"));
 
             string log = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/run/log_output.txt"));
             Assert.Contains(Enum_local.Token + "\tlogin\t\n", log);
-            Assert.Contains(Enum_local.Token + "\terror\ttest_error\n", log);
+            Assert.Contains(Enum_local.Token + "\terror\tファイル a&b=c がありません\n", log);
         }
     }
 }
