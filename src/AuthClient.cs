@@ -67,8 +67,7 @@ namespace Auth
                 Folder_add_everyone(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\ixMark\\ixMark\\config");
             }
 
-            Dictionary<string, string> pc_info = new Dictionary<string, string>();
-            pc_info = _Log_util.Get_PC_Info();
+            Dictionary<string, string> pc_info = _Log_util.Get_PC_Info();
             data["user_id"] = name;
             data["group_name"] = group;
             data["password"] = pass;
@@ -84,16 +83,14 @@ namespace Auth
                 param += string.Format("{0}={1}&", x, WebUtility.UrlEncode((string)data[x]));
             }
             //通信ドメイン取得
-            AuthDomain authDomain = new AuthDomain();
             DataContractJsonSerializer ADserializer = new DataContractJsonSerializer(typeof(AuthDomain));
             MemoryStream ADstream = new MemoryStream(System.Text.Encoding.Unicode.GetBytes(get_Response(url, System.Text.Encoding.ASCII.GetBytes(param), cert)));
-            authDomain = (AuthDomain)ADserializer.ReadObject(ADstream);
+            AuthDomain authDomain = (AuthDomain)ADserializer.ReadObject(ADstream);
             Enum_local.AuthDomain = authDomain.URL;
             //ユーザー認証
-            AuthShare AuthInfo = new AuthShare();
             DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(AuthShare));
             MemoryStream stream = new MemoryStream(System.Text.Encoding.Unicode.GetBytes(get_Response(authDomain.URL + "/auth/login", System.Text.Encoding.ASCII.GetBytes(param), cert)));
-            AuthInfo = (AuthShare)serializer.ReadObject(stream);
+            AuthShare AuthInfo = (AuthShare)serializer.ReadObject(stream);
             //Tokenをグローバル変数へ格納
             Enum_local.Token = AuthInfo.token;
             //認証NGの場合
@@ -337,10 +334,9 @@ namespace Auth
                 param += string.Format("{0}={1}&", x, WebUtility.UrlEncode((string)data[x]));
             }
             //ダウンロード一覧取得
-            AuthDownloadList AuthDownloadInfo = new AuthDownloadList();
             DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(AuthDownloadList));
             MemoryStream stream = new MemoryStream(System.Text.Encoding.Unicode.GetBytes(get_Response(Enum_local.AuthDomain + "/download/list", System.Text.Encoding.ASCII.GetBytes(param), cert)));
-            AuthDownloadInfo = (AuthDownloadList)serializer.ReadObject(stream);
+            AuthDownloadList AuthDownloadInfo = (AuthDownloadList)serializer.ReadObject(stream);
             Enum_local.DLMaxCount = AuthDownloadInfo.list.Length;
             bgwoker.ReportProgress(-1);
             string[] IsExecList = new string[1];
@@ -348,10 +344,9 @@ namespace Auth
 
             foreach (var _json in AuthDownloadInfo.list)
             {
-                AuthDownload AuthDownloadInfo2 = new AuthDownload();
                 DataContractJsonSerializer serializer2 = new DataContractJsonSerializer(typeof(AuthDownload));
                 MemoryStream stream2 = new MemoryStream(System.Text.Encoding.Unicode.GetBytes(_json));
-                AuthDownloadInfo2 = (AuthDownload)serializer2.ReadObject(stream2);
+                AuthDownload AuthDownloadInfo2 = (AuthDownload)serializer2.ReadObject(stream2);
                 Enum_local.DLNum++;
                 bgwoker.ReportProgress(-3);
                 string downloadPath = Resolve_download_path(filepath, AuthDownloadInfo2.file_name);
@@ -434,7 +429,6 @@ namespace Auth
         /// <param name="password">暗号化したいパスワード</param>
         public string EncryptPassword(string password)
         {
-            string rtn;
             byte[] key = System.Text.Encoding.ASCII.GetBytes("YOUR_32_BYTE_ENCRYPTION_KEY_HERE");
             byte[] iv = { 0x64, 0x4b, 0x38, 0x72, 0x68, 0x78, 0x38, 0x41, 0x48, 0x6b, 0x38, 0x34, 0x6b, 0x68, 0x65, 0x61 };
 
@@ -460,8 +454,7 @@ namespace Auth
                             sw.Flush();
                         }
 
-                        rtn = Convert.ToBase64String(mStream.ToArray());
-                        return rtn;
+                        return Convert.ToBase64String(mStream.ToArray());
                     }
                 }
             }

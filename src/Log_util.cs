@@ -57,7 +57,7 @@ namespace Auth
             {
                 using (var responseStream = new StreamReader(response.GetResponseStream()))
                 {
-                    String responseStr = responseStream.ReadToEnd();
+                    responseStream.ReadToEnd();
                 }
             }
 
@@ -97,7 +97,7 @@ namespace Auth
                 {
                     using (var responseStream = new StreamReader(response.GetResponseStream()))
                     {
-                        String responseStr = responseStream.ReadToEnd();
+                        responseStream.ReadToEnd();
                     }
                 }
             }
