@@ -217,13 +217,13 @@ namespace Auth
                 
                     while (true)
                     {
-                        var End = responseStream.Read(buffer, 0, buffer.Length);
-                        if (End == 0)
+                        var readSize = responseStream.Read(buffer, 0, buffer.Length);
+                        if (readSize == 0)
                         {
                             break;
                         }
-                        fileStream.Write(buffer, 0, End);
-                        sum += End;
+                        fileStream.Write(buffer, 0, readSize);
+                        sum += readSize;
                         int per = size > 0 ? (int)(((sum * 100) / size)) : 0;
                         if (per > 100)
                         {
